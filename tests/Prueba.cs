@@ -48,6 +48,14 @@ public abstract class Prueba : IDisposable
         go.SetActive(true);
         return c;
     }
+
+    /// <summary>The scene of the start with the story held back, so that it steers nothing.</summary>
+    protected static Escena SinGuion()
+    {
+        var e = Escena.Construir();
+        e.guion.gameObject.SetActive(false);
+        return e;
+    }
 }
 
 /// <summary>Counts the live copies of an object that carries it.</summary>

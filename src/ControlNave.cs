@@ -78,6 +78,9 @@ public class ControlNave : MonoBehaviour
     }
     public void Detener() {indiceVelocidadActual = 0; }
 
+    // The ship is what touches the story's zones.
+    void OnTriggerEnter2D(Collider2D col) { Guion.instancia.EntraEnColision(col); }
+
     public void IniciarVelocidadCrucero()
     {
         // Cruise speed is the last entry of velocidades.

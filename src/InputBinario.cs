@@ -66,6 +66,7 @@ public class InputBinario : MonoBehaviour
                     Transmisor.instancia.Enviar(accion);
                     mensaje = "";
                     ingresando = false;
+                    StartCoroutine(BorrarMensaje());
                 }
                 else if (mensaje.Length > 4) mensaje = mensaje.Substring(1);
             }

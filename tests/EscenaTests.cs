@@ -67,6 +67,30 @@ public class EscenaTests : Prueba
     }
 
     [Fact]
+    public void J8_Binary_code_builds_bit_by_bit_is_sent_and_the_cartel_clears()
+    {
+        var e = SinGuion();
+        e.consola.IniciarModoBinario();
+        Host.Press("space");
+        Host.Frame(1 / 60f);
+        Assert.Equal("1", e.cartel.text);
+        Correr(0.8f);
+        Host.Release("space");
+        Assert.Equal("11", e.cartel.text);
+        Correr(2.5f);
+        Assert.Equal(("11000", 0.1f), (e.cartel.text, e.nave.velocidad));
+        Correr(1);
+        Assert.Equal("", e.cartel.text);
+
+        Host.Press("space");
+        Correr(4);
+        Assert.Equal(("11111", "1111"), (e.cartel.text, e.binario.mensaje));
+        Host.Release("space");
+        Correr(2.5f);
+        Assert.Equal(0.2f, e.nave.velocidad);
+    }
+
+    [Fact]
     public void J9_Needle_stands_at_90_and_swings_to_minus_90_while_the_key_is_held()
     {
         var e = SinGuion();

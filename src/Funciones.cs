@@ -103,10 +103,8 @@ public static class LinqCompl
 
     public static T Last<T>(this IEnumerable<T> ie, Func<T, int, bool> condition)
     {
-        // Counts down from the last index, since Last on a sequence that is not a list checks
-        // elements from the front.
-        var i = ie.Count() - 1;
-        return ie.Last(e => condition(e, i--));
+        // Enumerable's indexed Where gives each element its own position; Last keeps the last match.
+        return Enumerable.Where(ie, condition).Last();
     }
 
     public static IEnumerable<T> Where<T>(this IEnumerable<T> ie, Func<T, int, bool> condition)

@@ -40,12 +40,12 @@ namespace UnityEngine
             time += seconds;
             Time.deltaTime = seconds;
             (down, nextDown, up, nextUp) = (nextDown, new HashSet<string>(), nextUp, new HashSet<string>());
-            foreach (var b in Live().Where(b => !b.started))
+            foreach (var b in Live<MonoBehaviour>().Where(b => !b.started))
                 if (b.enabled && b.gameObject.activeInHierarchy) { b.started = true; Send(b, "Start"); }
-            foreach (var b in Live())
+            foreach (var b in Live<MonoBehaviour>())
                 if (b.started && b.enabled && b.gameObject.activeInHierarchy) Send(b, "Update");
             Contacts();
-            foreach (var b in Live())
+            foreach (var b in Live<MonoBehaviour>())
                 foreach (var c in b.coroutines.ToList())
                     if (c.frame < frame && c.wake <= time && b.coroutines.Contains(c) && !Step(c)) b.coroutines.Remove(c);
             while (destroyed.Count > 0)
@@ -55,16 +55,16 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Live()
+        /// <summary>The components of type T on objects that are active in the hierarchy.</summary>
+        static List<T> Live<T>()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
         }
 
         /// <summary>Pairs of enabled colliders that begin to overlap send their enter messages.</summary>
         static void Contacts()
         {
-            var colliders = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components)
-                .Where(c => (c is CircleCollider2D || c is SphereCollider) && ((Behaviour)c).enabled).ToList();
+            var colliders = Live<Behaviour>().Where(c => (c is CircleCollider2D || c is SphereCollider) && c.enabled).ToList<Component>();
             var now = new HashSet<(Component, Component)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)

@@ -74,12 +74,10 @@ public class TextoEnEscena : MonoBehaviour
 
     IEnumerator PlayText(int indice) 
     {
-        string OriginalString = stories[indice];
         string currentString = stories[indice];
         for(int i = 0; i < currentString.Length; i++)
         {
-            char AuxString = currentString[i];
-            txt.text += AuxString;
+            txt.text += currentString[i];
             // One character every 0.01 s, so a 200-character text takes about 2 s, plus the 4 s
             // hold.
             yield return new WaitForSeconds(0.01f);

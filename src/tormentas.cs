@@ -19,8 +19,7 @@ public class tormentas : MonoBehaviour
         // Matches by object name, so a ship object renamed from "Nave" is ignored.
         if (collision.name == "Nave")
         {
-            ControlNave controlNave_ = Nave_.GetComponent<ControlNave>();
-            controlNave_.tormenta = true;
+            Nave_.GetComponent<ControlNave>().tormenta = true;
             // Disables the zone so the ship cannot retrigger it while the storm lasts.
             this.GetComponent<CircleCollider2D>().enabled = false;
             // Int overload of Range, so the storm lasts a whole number of seconds from 8 to 14.
@@ -33,8 +32,6 @@ public class tormentas : MonoBehaviour
     {
         yield return new WaitForSeconds(tiempotormenta);
         Nave_.GetComponent<ControlNave>().tormenta = false;
-        Transform cenital = Nave_.GetComponent<Transform>().transform;
-        cenital = Nave_.GetComponent<ControlNave>().NaveEnTormenta;
         // The zone stays off 15 more seconds after the storm ends before it can trigger again.
         yield return new WaitForSeconds(15);
         this.GetComponent<CircleCollider2D>().enabled = true;

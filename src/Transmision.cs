@@ -24,12 +24,12 @@ public class Transmision : MonoBehaviour
         onda.color = new Color(0.3f, 9.0f, 1f, 0.1f / escala);
         if (activa)
         {
-            var distanciaN = Vector2.SqrMagnitude((Vector2)ControlNave.instancia.transform.position - (Vector2)transform.position);
+            var distanciaAlCuadrado = Vector2.SqrMagnitude((Vector2)ControlNave.instancia.transform.position - (Vector2)transform.position);
             // Compares squared distance with the squared wave radius, half the sprite width times
             // the scale, avoiding a square root.
-            var tamán = Mathf.Pow(onda.size.x * 0.5f * escala, 2);
+            var radioAlCuadrado = Mathf.Pow(onda.size.x * 0.5f * escala, 2);
 
-            if (distanciaN < tamán)
+            if (distanciaAlCuadrado < radioAlCuadrado)
             {
                 // Each wave delivers its action once, when its edge first reaches the ship.
                 activa = false;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Flickerer : MonoBehaviour
 {
-    private SpriteRenderer mr;
+    private SpriteRenderer spriteRenderer;
     public Color originalColor;
     public float amplitude = 0.3f;
     public float frequency = 2f;
@@ -13,8 +13,8 @@ public class Flickerer : MonoBehaviour
 
     void Awake()
     {
-        mr = GetComponent<SpriteRenderer>();
-        originalColor = mr.material.color;
+        spriteRenderer = GetComponent<SpriteRenderer>();
+        originalColor = spriteRenderer.material.color;
         // Converts cycles per second to radians per second. At 2 Hz that is about 12.57 rad/s.
         speed = 360f * Mathf.Deg2Rad * frequency;
     }
@@ -22,7 +22,7 @@ public class Flickerer : MonoBehaviour
     {
         phase += speed * Time.deltaTime;
         // Alpha swings between origin-amplitude and origin+amplitude, 0.3 to 0.9 by default.
-        mr.color = new Color(originalColor.r, originalColor.g, originalColor.b, origin + amplitude * Mathf.Sin(phase));
+        spriteRenderer.color = new Color(originalColor.r, originalColor.g, originalColor.b, origin + amplitude * Mathf.Sin(phase));
     }
 
     void OnDestroy()

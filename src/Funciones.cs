@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Complenentos comunes para extender la funcionalidad de colecciones usando linq.
+/// Complementos comunes para extender la funcionalidad de colecciones usando linq.
 /// </summary>
 public static class LinqCompl
 {
@@ -39,7 +39,7 @@ public static class LinqCompl
     }
 
     /// <summary>
-    /// /Retorna un elemento al azar de una lista. Si la lista es vacía, retorna default/null.
+    /// Retorna un elemento al azar de una lista. Si la lista es vacía, retorna default/null.
     /// </summary>
     public static T GetRandom<T>(this IEnumerable<T> ie) where T : class
     {

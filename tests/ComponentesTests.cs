@@ -7,7 +7,7 @@ using Xunit;
 public class ComponentesTests : Prueba
 {
     [Fact]
-    public void J11_Ship_moves_on_its_heading_within_its_speeds_turns_aims_stops_and_spins()
+    public void Ship_moves_on_its_heading_within_its_speeds_turns_aims_stops_and_spins()
     {
         var nave = Nuevo<ControlNave>("Nave", n => n.velocidades = new[] { 0f, 1f, 2f });
         nave.Frenar();
@@ -34,7 +34,7 @@ public class ComponentesTests : Prueba
     }
 
     [Fact]
-    public void J15_Messages_log_speaker_and_message()
+    public void Messages_log_speaker_and_message()
     {
         Nuevo<ControlMensajes>("Mensajes", m =>
         {
@@ -47,7 +47,7 @@ public class ComponentesTests : Prueba
     }
 
     [Fact]
-    public void J16_Contact_with_a_planet_logs_the_arrival()
+    public void Contact_with_a_planet_logs_the_arrival()
     {
         var planetas = new[] { "planeta 1", "planeta 2", "luna" }.Select((n, i) => Nuevo<SphereCollider>(n).gameObject).ToArray();
         for (int i = 0; i < 3; i++) planetas[i].transform.position = new Vector3(5 * (i + 1), 0, 0);
@@ -62,7 +62,7 @@ public class ComponentesTests : Prueba
     }
 
     [Fact]
-    public void J17_View_scrolls_the_camera_follows_upright_and_Return_tilts()
+    public void View_scrolls_the_camera_follows_upright_and_Return_tilts()
     {
         var nave = new GameObject("Nave");
         var content = new GameObject("content");
@@ -87,7 +87,7 @@ public class ComponentesTests : Prueba
     }
 
     [Fact]
-    public void J18_Contact_log_on_trigger_and_on_solid_contact()
+    public void Contact_log_on_trigger_and_on_solid_contact()
     {
         var onda = Nuevo<Onda>("Onda");
         onda.gameObject.AddComponent<CircleCollider2D>();
@@ -102,7 +102,7 @@ public class ComponentesTests : Prueba
     }
 
     [Fact]
-    public void J19_Flicker_swings_alpha_around_origin_and_calls_back_on_destroy()
+    public void Flicker_swings_alpha_around_origin_and_calls_back_on_destroy()
     {
         SpriteRenderer sprite = null;
         var f = Nuevo<Flickerer>("Tormenta", x =>
@@ -122,7 +122,7 @@ public class ComponentesTests : Prueba
     }
 
     [Fact]
-    public void J20_Self_destruct_after_secondsLeft()
+    public void Self_destruct_after_secondsLeft()
     {
         Nuevo<SelfDestruct>("Efimero", s =>
         {
@@ -136,7 +136,7 @@ public class ComponentesTests : Prueba
     }
 
     [Fact]
-    public void J21_Progress_bar_slider_label_and_current_canvas()
+    public void Progress_bar_slider_label_and_current_canvas()
     {
         var barra = Nuevo<ProgressBar>("Barra", p => p.bar = Nuevo<Image>("Relleno"));
         barra.barValue = 1.5f;

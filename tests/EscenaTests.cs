@@ -7,7 +7,7 @@ using Xunit;
 public class EscenaTests : Prueba
 {
     [Fact]
-    public void J1_Opening_dialogues_then_the_ship_turns_to_Fourier_and_cruises_3_s_later()
+    public void Opening_dialogues_then_the_ship_turns_to_Fourier_and_cruises_3_s_later()
     {
         var e = Escena.Construir();
         Correr(7.3f);
@@ -25,7 +25,7 @@ public class EscenaTests : Prueba
     }
 
     [Fact]
-    public void J6_Console_modes_show_their_panels_and_enable_their_input()
+    public void Console_modes_show_their_panels_and_enable_their_input()
     {
         var e = Escena.Construir();
         var c = e.consola;
@@ -42,7 +42,7 @@ public class EscenaTests : Prueba
     }
 
     [Fact]
-    public void J7_Keys_click_and_send_their_command_one_a_frame()
+    public void Keys_click_and_send_their_command_one_a_frame()
     {
         var e = SinGuion();
         e.consola.IniciarModoTeclas();
@@ -67,7 +67,7 @@ public class EscenaTests : Prueba
     }
 
     [Fact]
-    public void J8_Binary_code_builds_bit_by_bit_is_sent_and_the_cartel_clears()
+    public void Binary_code_builds_bit_by_bit_is_sent_and_the_cartel_clears()
     {
         var e = SinGuion();
         e.consola.IniciarModoBinario();
@@ -91,7 +91,7 @@ public class EscenaTests : Prueba
     }
 
     [Fact]
-    public void J9_Needle_stands_at_90_and_swings_to_minus_90_while_the_key_is_held()
+    public void Needle_stands_at_90_and_swings_to_minus_90_while_the_key_is_held()
     {
         var e = SinGuion();
         e.consola.IniciarModoBinario();
@@ -103,7 +103,7 @@ public class EscenaTests : Prueba
     }
 
     [Fact]
-    public void J10_A_wave_runs_its_command_once_when_it_reaches_the_ship_and_goes_past_scale_5()
+    public void A_wave_runs_its_command_once_when_it_reaches_the_ship_and_goes_past_scale_5()
     {
         var e = SinGuion();
         e.transmisor.prefabTransmision.gameObject.AddComponent<Marca>();
@@ -121,7 +121,7 @@ public class EscenaTests : Prueba
     }
 
     [Fact]
-    public void J12_Storm_zone_spins_the_ship_8_to_14_s_and_comes_back_15_s_later()
+    public void Storm_zone_spins_the_ship_8_to_14_s_and_comes_back_15_s_later()
     {
         var e = SinGuion();
         var zona = e.tormenta1.GetComponent<CircleCollider2D>();
@@ -140,7 +140,7 @@ public class EscenaTests : Prueba
     }
 
     [Fact]
-    public void J13_Dialogue_types_a_character_at_a_time_holds_4_s_clears_and_calls_back()
+    public void Dialogue_types_a_character_at_a_time_holds_4_s_clears_and_calls_back()
     {
         var e = SinGuion();
         bool llamado = false;
@@ -156,7 +156,7 @@ public class EscenaTests : Prueba
     }
 
     [Fact]
-    public void J14_A_click_plays_a_clip_of_teclas_on_a_new_copy_of_the_prefab()
+    public void A_click_plays_a_clip_of_teclas_on_a_new_copy_of_the_prefab()
     {
         var e = SinGuion();
         e.sonidos.prefabAudio.gameObject.AddComponent<Marca>();

@@ -23,7 +23,7 @@ public class HistoriaTests : Prueba
     }
 
     [Fact]
-    public void J2_First_incident_storm_dialogues_then_key_mode_once()
+    public void First_incident_storm_dialogues_then_key_mode_once()
     {
         var e = Abierta();
         Poner(e, "PrimerIncidente");
@@ -44,7 +44,7 @@ public class HistoriaTests : Prueba
     }
 
     [Fact]
-    public void J3_Second_incident_only_after_the_first_switches_to_binary_mode()
+    public void Second_incident_only_after_the_first_switches_to_binary_mode()
     {
         var e = Abierta();
         Poner(e, "SegundoIncidente");
@@ -64,7 +64,7 @@ public class HistoriaTests : Prueba
     }
 
     [Fact]
-    public void J4_Each_planet_counts_once_and_the_last_one_readies_the_return()
+    public void Each_planet_counts_once_and_the_last_one_readies_the_return()
     {
         var e = Abierta();
         foreach (var planeta in new[] { "Fourier", "Tesla", "Clausius" })
@@ -80,7 +80,7 @@ public class HistoriaTests : Prueba
     }
 
     [Fact]
-    public void J5_Return_home_only_after_the_three_planets_and_once()
+    public void Return_home_only_after_the_three_planets_and_once()
     {
         var e = Abierta();
         Poner(e, "Ishtar");

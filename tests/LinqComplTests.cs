@@ -6,7 +6,7 @@ using Xunit;
 public class LinqComplTests
 {
     [Fact]
-    public void J22_Collection_helpers()
+    public void Collection_helpers()
     {
         var letras = new[] { "a", "b", "c" };
         Assert.Equal((1, -1), (letras.FindIndex("b"), letras.FindIndex("z")));
